@@ -1,11 +1,8 @@
-using MobiSystems.Wpf.Extensions.ThemeHandlerExtension;
-using MobiSystems.Windows.Threading;
 using MSAppNS;
 using MSAppNS.CommandLine;
 using MSAppNS.InstanceRunner;
 using MSAppNS.Localization;
 using MSAppNS.MSConnect;
-using MSAppNS.Utils.Google;
 using MSAppNS.Utils.Products;
 using MSAppNS.Utils.UWP;
 using OfficeSuite.ApplicationLauncher.CommandLine;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-using QuareFen.Modules;
+using MobiSystems.Modules;
 
 namespace OfficeSuite.ApplicationLauncher.CommandLine
 {

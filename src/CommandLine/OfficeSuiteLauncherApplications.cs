@@ -38,7 +38,7 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine
         {
             // The extension is mapped to a module first, and the module overload then picks the
             // executable.
-            return GetExeFileName(ApplcationsExtensions.OfficeSuiteApplications.GetModuleByExtension(fileExtension));
+            return GetExeFileName(MSAppNS.InstanceRunner.OfficeSuiteApplications.GetModuleByExtension(fileExtension));
         }
 
         public static string GetModuleName(MobiSystems.Modules.Modules module)

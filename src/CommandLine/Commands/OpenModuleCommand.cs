@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 
-using QuareFen.Modules;
-
-using MSAppNS = QuareFen.ApplicationsExtensions;
+using MobiSystems.Modules;
 
 namespace OfficeSuite.ApplicationLauncher.CommandLine.Commands
 {

@@ -1,7 +1,5 @@
 using System;
 
-using MSAppNS = QuareFen.ApplicationsExtensions;
-
 namespace OfficeSuite.ApplicationLauncher.CommandLine.Commands
 {
     public class OpenSharedLinkCommand : OpenDriveFileCommandBase

@@ -2,7 +2,7 @@ using MSAppNS.Utils.UriProtocols;
 using OfficeSuite.ApplicationLauncher.Logging;
 using System.IO;
 using System.Threading.Tasks;
-using ApplicationsExtensions = ApplcationsExtensions.OfficeSuiteApplications;
+using ApplicationsExtensions = MSAppNS.InstanceRunner.OfficeSuiteApplications;
 
 namespace OfficeSuite.ApplicationLauncher.CommandLine.ModuleRunners
 { 

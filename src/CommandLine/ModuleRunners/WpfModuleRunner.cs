@@ -3,7 +3,7 @@ using OfficeSuite.ApplicationLauncher.Logging;
 using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
-using ApplicationsExtensions = ApplcationsExtensions.OfficeSuiteApplications;
+using ApplicationsExtensions = MSAppNS.InstanceRunner.OfficeSuiteApplications;
 
 namespace OfficeSuite.ApplicationLauncher.CommandLine.ModuleRunners
 {
