@@ -7,35 +7,31 @@ namespace MSAppNS.CommandLine
     {
         public static string GetOpenNewFileArguments(bool newInstance)
         {
-            return Build("-open-new-file", newInstance ? "-new-instance" : null);
+            return GetOpenNewFileArguments(newInstance, null, null, null);
         }
 
         public static string GetOpenNewFileArguments(bool newInstance, string account, string exchangeCode, string email)
         {
-            return GetOpenNewFileArguments(newInstance) + Build(null, null, "-account", account, "-xchange", exchangeCode, "-email", email);
+            return Build(newInstance ? "-open-new-file -new-instance" : "-open-new-file", "-account", account, "-xchange", exchangeCode, "-email", email);
         }
 
         public static string GetOpenCloudFileArguments(string fileKey, string account, string fileName, string filePath, string fileAccount, string xchangeCode)
         {
-            return Build("-open-cloud-file", null, "-file-key", fileKey, "-account", account, "-file-name", fileName, "-file-path", filePath, "-file-account", fileAccount, "-xchange", xchangeCode);
+            return Build("-open-cloud-file", "-file-key", fileKey, "-account", account, "-file-name", fileName, "-file-path", filePath, "-file-account", fileAccount, "-xchange", xchangeCode);
         }
 
         public static string GetOpenSharedLinkArguments(string fileAccount, string fileKey, string fileName)
         {
-            return Build("-open-shared-link", null, "-file-account", fileAccount, "-file-key", fileKey, "-file-name", fileName);
+            return Build("-open-shared-link", "-file-account", fileAccount, "-file-key", fileKey, "-file-name", fileName);
         }
 
         /// <summary>
-        /// The action and flag switches, then each switch followed by its quoted value; a null value
-        /// leaves its switch out.
+        /// The action's switches, then each switch followed by its quoted value; a null value leaves its
+        /// switch out.
         /// </summary>
-        private static string Build(string action, string flag, params string[] switchesAndValues)
+        private static string Build(string action, params string[] switchesAndValues)
         {
             var arguments = new StringBuilder(action);
-            if (flag != null)
-            {
-                arguments.Append(' ').Append(flag);
-            }
 
             for (int i = 0; i < switchesAndValues.Length; i += 2)
             {
