@@ -38,7 +38,7 @@ namespace MSAppNS.Utils.UriProtocols
         {
             string exeFileName = OfficeSuiteApplications.GetExeFileName(module);
             string protocol = "officesuite-" + exeFileName.Substring(0, exeFileName.Length - ".exe".Length).ToLowerInvariant();
-            var startInfo = new ProcessStartInfo(protocol + ":" + Uri.EscapeDataString(arguments ?? string.Empty)) { UseShellExecute = true };
+            var startInfo = new ProcessStartInfo(protocol + ":" + Uri.EscapeDataString(arguments)) { UseShellExecute = true };
             return Task.Run(() => Process.Start(startInfo)?.Dispose());
         }
     }
