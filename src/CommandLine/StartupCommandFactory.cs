@@ -42,7 +42,7 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine
 
             if (!string.Equals("OfficeSuiteProtocol", appUri.Scheme, StringComparison.OrdinalIgnoreCase))
             {
-                throw new ArgumentException("Invalid Uri scheme:{0}", appUri.Scheme);
+                throw new ArgumentException(string.Format("Invalid Uri scheme:{0}", appUri.Scheme));
             }
 
             // The scheme check ignores case, but this command name is matched case-sensitively.
@@ -53,30 +53,30 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine
                 case "open-drive-file":
                     var openDriveFileArgs = HttpUtility.ParseQueryString(appUri.Query);
 
-                    // Every parameter read here is required. A missing one yields null, which
-                    // Uri.UnescapeDataString rejects with ArgumentNullException.
-                    string account = Uri.UnescapeDataString(openDriveFileArgs[AccountParamName]);
-                    string fileKey = Uri.UnescapeDataString(openDriveFileArgs["file-key"]);
-                    string fileAccount = Uri.UnescapeDataString(openDriveFileArgs["file-account"]);
-                    string filePath = Uri.UnescapeDataString(openDriveFileArgs["file-path"]);
-                    string fileName = Uri.UnescapeDataString(openDriveFileArgs["file-name"]);
-                    string xchangeCode = Uri.UnescapeDataString(openDriveFileArgs[ExchangeCodeParamName]);
+                    // Every parameter read here is required, and comes decoded. A missing one yields
+                    // null, which the command rejects with ArgumentNullException.
+                    string account = openDriveFileArgs[AccountParamName];
+                    string fileKey = openDriveFileArgs["file-key"];
+                    string fileAccount = openDriveFileArgs["file-account"];
+                    string filePath = openDriveFileArgs["file-path"];
+                    string fileName = openDriveFileArgs["file-name"];
+                    string xchangeCode = openDriveFileArgs[ExchangeCodeParamName];
 
                     return CreateOpenDriveFileCommand(account, fileName, fileKey, filePath, fileAccount, xchangeCode);
                 case "open-shared-link":
                     var openSharedLinkArgs = HttpUtility.ParseQueryString(appUri.Query);
 
                     // All three shared-link parameters are required, in the same way as above.
-                    string fileAccountForSharedLink = Uri.UnescapeDataString(openSharedLinkArgs["file-account"]);
-                    string fileKeyForSharedLink = Uri.UnescapeDataString(openSharedLinkArgs["file-key"]);
-                    string fileNameForSharedLink = Uri.UnescapeDataString(openSharedLinkArgs["file-name"]);
+                    string fileAccountForSharedLink = openSharedLinkArgs["file-account"];
+                    string fileKeyForSharedLink = openSharedLinkArgs["file-key"];
+                    string fileNameForSharedLink = openSharedLinkArgs["file-name"];
 
                     return CreateOpenSharedLinkCommand(fileAccountForSharedLink, fileKeyForSharedLink, fileNameForSharedLink);
                 case "open-module":
                     var openModuleArgs = HttpUtility.ParseQueryString(appUri.Query);
 
                     // Only module is required.
-                    string moduleName = Uri.UnescapeDataString(openModuleArgs["module"]);
+                    string moduleName = openModuleArgs["module"] ?? throw new ArgumentNullException("module");
 
                     // Account, exchange code and email are passed only when all three keys are
                     // present. If any one is missing, all three are ignored. Empty values still
@@ -85,9 +85,9 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine
                         && openModuleArgs.AllKeys.Contains(ExchangeCodeParamName)
                         && openModuleArgs.AllKeys.Contains(EmailParamName))
                     {
-                        string accountForModule = Uri.UnescapeDataString(openModuleArgs[AccountParamName]);
-                        string xchangeCodeForModule = Uri.UnescapeDataString(openModuleArgs[ExchangeCodeParamName]);
-                        string emailToModule = Uri.UnescapeDataString(openModuleArgs[EmailParamName]);
+                        string accountForModule = openModuleArgs[AccountParamName];
+                        string xchangeCodeForModule = openModuleArgs[ExchangeCodeParamName];
+                        string emailToModule = openModuleArgs[EmailParamName];
 
                         return CreateOpenModuleCommand(moduleName, accountForModule, xchangeCodeForModule, emailToModule);
                     }
