@@ -29,13 +29,14 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine
                 ? "/C start " + EscapeForCmd("\"\" \"" + exe + "\"")
                 : "/C start " + EscapeForCmd("\"\" \"" + exe + "\" " + arguments);
 
-            var commandStart = new Process
+            using (var commandStart = new Process
             {
                 StartInfo = startInfo
-            };
-
-            // The result only says whether cmd.exe started, not the target program.
-            return commandStart.Start();
+            })
+            {
+                // The result only says whether cmd.exe started, not the target program.
+                return commandStart.Start();
+            }
         }
 
         private static string EscapeForCmd(string command)
