@@ -40,7 +40,7 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine
 
             var appUri = new Uri(url);
 
-            if (!string.Equals("OfficeSuiteProtocol", appUri.Scheme, StringComparison.OrdinalIgnoreCase))
+            if (!string.Equals(ApplicationProtocols.OfficeSuiteProtocol, appUri.Scheme, StringComparison.OrdinalIgnoreCase))
             {
                 throw new ArgumentException(string.Format("Invalid Uri scheme:{0}", appUri.Scheme));
             }
