@@ -32,8 +32,7 @@ namespace OfficeSuite.ApplicationLauncher
                 AllowMultiProcessWrite = true,
             };
 
-            ILogger logger = new Log4NetLogger(loggerSettings);
-            return logger;
+            return new Log4NetLogger(loggerSettings);
         }
 
         /// <summary>
@@ -120,8 +119,7 @@ namespace OfficeSuite.ApplicationLauncher
                 }
                 catch (Exception ex)
                 {
-                    string message = string.Format("OfficeSuite Launcher failed.");
-                    logger.Log(message);
+                    logger.Log("OfficeSuite Launcher failed.");
                     logger.LogException(ex);
                     System.Windows.MessageBox.Show("OfficeSuite Launcher failed.", "OfficeSuite Launcher", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
                 }

@@ -164,8 +164,7 @@ namespace OfficeSuite.ApplicationLauncher.Logging
                 }
             }
 
-            var message = stringBuilder.ToString();
-            return message;
+            return stringBuilder.ToString();
         }
     }
 }
