@@ -2,7 +2,6 @@ using MSAppNS.Utils.UriProtocols;
 using OfficeSuite.ApplicationLauncher.Logging;
 using System.IO;
 using System.Threading.Tasks;
-using ApplicationsExtensions = MSAppNS.InstanceRunner.OfficeSuiteApplications;
 
 namespace OfficeSuite.ApplicationLauncher.CommandLine.ModuleRunners
 { 
@@ -31,7 +30,7 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine.ModuleRunners
         /// </summary>
         public Task Run(string fileName, string arguments)
         {
-            var module = ApplicationsExtensions.GetModuleByExtension(Path.GetExtension(fileName));
+            var module = MSAppNS.InstanceRunner.OfficeSuiteApplications.GetModuleByExtension(Path.GetExtension(fileName));
             return Run(module, arguments);
         }
     }

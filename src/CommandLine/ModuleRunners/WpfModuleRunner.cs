@@ -3,7 +3,6 @@ using OfficeSuite.ApplicationLauncher.Logging;
 using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
-using ApplicationsExtensions = MSAppNS.InstanceRunner.OfficeSuiteApplications;
 
 namespace OfficeSuite.ApplicationLauncher.CommandLine.ModuleRunners
 {
@@ -44,7 +43,7 @@ namespace OfficeSuite.ApplicationLauncher.CommandLine.ModuleRunners
         public Task Run(string fileName, string arguments)
         {
             // As in the other runner, the module comes from the file's extension only.
-            var module = ApplicationsExtensions.GetModuleByExtension(Path.GetExtension(fileName));
+            var module = MSAppNS.InstanceRunner.OfficeSuiteApplications.GetModuleByExtension(Path.GetExtension(fileName));
             return Run(module, arguments);
         }
     }
